@@ -1,12 +1,13 @@
 using System;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Security;
 
 internal unsafe partial class Module
 {
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int InterlockedExchange(int* p0, int p1);
+    public static int InterlockedExchange(int* p0, int p1) => Kernel32.InterlockedExchange(p0, p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -26,52 +27,56 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, char* p4, int p5);
+    public static int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, char* p4, int p5) => Kernel32.MultiByteToWideChar(p0, p1, p2, p3, p4, p5);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
+    public static int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7) => Kernel32.WideCharToMultiByte(p0, p1, p2, p3, p4, p5, p6, p7);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void AfxThrowOleException(int p0);
+    public static void AfxThrowOleException(int p0) => Mfc.AfxThrowOleException(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void AfxThrowMemoryException();
+    public static void AfxThrowMemoryException() => Mfc.AfxThrowMemoryException();
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void* malloc(uint p0);
+    public static void* malloc(uint p0) => Crt.malloc(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void free(void* p0);
+    public static void free(void* p0) => Crt.free(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int InterlockedIncrement(int* p0);
+    public static int InterlockedIncrement(int* p0) => Kernel32.InterlockedIncrement(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int InterlockedDecrement(int* p0);
+    public static int InterlockedDecrement(int* p0) => Kernel32.InterlockedDecrement(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int lstrlenA(sbyte* p0);
+    public static int lstrlenA(sbyte* p0) => Kernel32.lstrlenA(p0);
 
+    [DllImport("gdiplus")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GdipDeleteGraphics(Gdiplus.GpGraphics* p0);
 
+    [DllImport("gdiplus")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GdipDisposeImage(Gdiplus.GpImage* p0);
 
+    [DllImport("gdiplus")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GdipGetImageWidth(Gdiplus.GpImage* p0, uint* p1);
 
+    [DllImport("gdiplus")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GdipGetImageHeight(Gdiplus.GpImage* p0, uint* p1);
@@ -88,10 +93,12 @@ internal unsafe partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern int GdipGetImagePalette(Gdiplus.GpImage* p0, Gdiplus.ColorPalette* p1, int p2);
 
+    [DllImport("gdiplus")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GdipCreateBitmapFromFile(char* p0, Gdiplus.GpBitmap** p1);
 
+    [DllImport("gdiplus")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GdipCreateBitmapFromScan0(int p0, int p1, int p2, int p3, byte* p4, Gdiplus.GpBitmap** p5);
@@ -104,21 +111,22 @@ internal unsafe partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern int GdipBitmapUnlockBits(Gdiplus.GpBitmap* p0, Gdiplus.BitmapData* p1);
 
+    [DllImport("gdiplus")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GdiplusStartup(uint* p0, Gdiplus.GdiplusStartupInput* p1, Gdiplus.GdiplusStartupOutput* p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern HDC__* CreateCompatibleDC(HDC__* p0);
+    public static HDC__* CreateCompatibleDC(HDC__* p0) => Gdi32.CreateCompatibleDC(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int DeleteDC(HDC__* p0);
+    public static int DeleteDC(HDC__* p0) => Gdi32.DeleteDC(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void* SelectObject(HDC__* p0, void* p1);
+    public static void* SelectObject(HDC__* p0, void* p1) => Gdi32.SelectObject(p0, p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -128,13 +136,14 @@ internal unsafe partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern int GetObjectA(void* p0, int p1, void* p2);
 
+    [DllImport("msvcrt")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint strlen(sbyte* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern ATL.IAtlStringMgr* AfxGetStringManager();
+    public static ATL.IAtlStringMgr* AfxGetStringManager() => Mfc.AfxGetStringManager();
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -144,25 +153,29 @@ internal unsafe partial class Module
     [SuppressUnmanagedCodeSecurity]
     public static extern int vsprintf(sbyte* p0, sbyte* p1, sbyte* p2);
 
+    [DllImport("msvcrt")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* memmove(void* p0, void* p1, uint p2);
 
+    [DllImport("gdiplus")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void GdipFree(void* p0);
 
+    [DllImport("gdiplus")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GdipGetImageGraphicsContext(Gdiplus.GpImage* p0, Gdiplus.GpGraphics** p1);
 
+    [DllImport("gdiplus")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GdipDrawImageI(Gdiplus.GpGraphics* p0, Gdiplus.GpImage* p1, int p2, int p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern HBITMAP__* CreateDIBSection(HDC__* p0, tagBITMAPINFO* p1, uint p2, void** p3, void* p4, uint p5);
+    public static HBITMAP__* CreateDIBSection(HDC__* p0, tagBITMAPINFO* p1, uint p2, void** p3, void* p4, uint p5) => Gdi32.CreateDIBSection(p0, p1, p2, p3, p4, p5);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -174,11 +187,11 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void delete(void* p0);
+    public static void delete(void* p0) => Crt.free(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int DeleteObject(void* p0);
+    public static int DeleteObject(void* p0) => Gdi32.DeleteObject(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -186,7 +199,7 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int WndSetWindowPos(CWnd* p0, CWnd* p1, int p2, int p3, int p4, int p5, uint p6);
+    public static int WndSetWindowPos(CWnd* p0, CWnd* p1, int p2, int p3, int p4, int p5, uint p6) => Mfc.WndSetWindowPos(p0, p1, p2, p3, p4, p5, p6);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -194,7 +207,7 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void* @new(uint p0);
+    public static void* @new(uint p0) => Crt.malloc(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -231,19 +244,19 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void DialogDestructor(CDialog* p0);
+    public static void DialogDestructor(CDialog* p0) => Mfc.DialogDestructor(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int EnableWindow(HWND__* p0, int p1);
+    public static int EnableWindow(HWND__* p0, int p1) => User32.EnableWindow(p0, p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int StretchBlt(HDC__* p0, int p1, int p2, int p3, int p4, HDC__* p5, int p6, int p7, int p8, int p9, uint p10);
+    public static int StretchBlt(HDC__* p0, int p1, int p2, int p3, int p4, HDC__* p5, int p6, int p7, int p8, int p9, uint p10) => Gdi32.StretchBlt(p0, p1, p2, p3, p4, p5, p6, p7, p8, p9, p10);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void PaintDCDestructor(CPaintDC* p0);
+    public static void PaintDCDestructor(CPaintDC* p0) => Mfc.PaintDCDestructor(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -252,7 +265,7 @@ internal unsafe partial class Module
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SpecialName]
     [SuppressUnmanagedCodeSecurity]
-    public static extern CPaintDC* PaintDCConstructor(CPaintDC* p0, CWnd* p1);
+    public static CPaintDC* PaintDCConstructor(CPaintDC* p0, CWnd* p1) => Mfc.PaintDCConstructor(p0, p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -261,7 +274,7 @@ internal unsafe partial class Module
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SpecialName]
     [SuppressUnmanagedCodeSecurity]
-    public static extern CDialog* DialogConstructor(CDialog* p0, uint p1, CWnd* p2);
+    public static CDialog* DialogConstructor(CDialog* p0, uint p1, CWnd* p2) => Mfc.DialogConstructor(p0, p1, p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -269,36 +282,36 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern uint SizeofResource(HINSTANCE__* p0, HRSRC__* p1);
+    public static uint SizeofResource(HINSTANCE__* p0, HRSRC__* p1) => Kernel32.SizeofResource(p0, p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void* LockResource(void* p0);
+    public static void* LockResource(void* p0) => Kernel32.LockResource(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void* LoadResource(HINSTANCE__* p0, HRSRC__* p1);
+    public static void* LoadResource(HINSTANCE__* p0, HRSRC__* p1) => Kernel32.LoadResource(p0, p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern HRSRC__* FindResourceA(HINSTANCE__* p0, sbyte* p1, sbyte* p2);
+    public static HRSRC__* FindResourceA(HINSTANCE__* p0, sbyte* p1, sbyte* p2) => Kernel32.FindResourceA(p0, p1, p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SpecialName]
     [SuppressUnmanagedCodeSecurity]
-    public static extern CWinApp* WinAppConstructor(CWinApp* p0, sbyte* p1);
+    public static CWinApp* WinAppConstructor(CWinApp* p0, sbyte* p1) => Mfc.WinAppConstructor(p0, p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void WinAppDestructor(CWinApp* p0);
+    public static void WinAppDestructor(CWinApp* p0) => Mfc.WinAppDestructor(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern HINSTANCE__* AfxFindStringResourceHandle(uint p0);
+    public static HINSTANCE__* AfxFindStringResourceHandle(uint p0) => Mfc.AfxFindStringResourceHandle(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int DialogDoModal(CDialog* p0);
+    public static int DialogDoModal(CDialog* p0) => Mfc.DialogDoModal(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -382,12 +395,12 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int WndDefault(CWnd* p0);
+    public static int WndDefault(CWnd* p0) => Mfc.WndDefault(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SpecialName]
     [SuppressUnmanagedCodeSecurity]
-    public static extern CWnd* WndConstructor(CWnd* p0);
+    public static CWnd* WndConstructor(CWnd* p0) => Mfc.WndConstructor(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -395,7 +408,7 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern HICON__* LoadIconA(HINSTANCE__* p0, sbyte* p1);
+    public static HICON__* LoadIconA(HINSTANCE__* p0, sbyte* p1) => User32.LoadIconA(p0, p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -457,7 +470,7 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int DialogOnInitDialog(CDialog* p0);
+    public static int DialogOnInitDialog(CDialog* p0) => Mfc.DialogOnInitDialog(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -465,7 +478,7 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int GetSystemMetrics(int p0);
+    public static int GetSystemMetrics(int p0) => User32.GetSystemMetrics(p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -477,7 +490,7 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern int InvalidateRect(HWND__* p0, tagRECT* p1, int p2);
+    public static int InvalidateRect(HWND__* p0, tagRECT* p1, int p2) => User32.InvalidateRect(p0, p1, p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -509,11 +522,11 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void DDX_Control(CDataExchange* p0, int p1, CWnd* p2);
+    public static void DDX_Control(CDataExchange* p0, int p1, CWnd* p2) => Mfc.DDX_Control(p0, p1, p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void DDX_Text(CDataExchange* p0, int p1, ATL.o* p2);
+    public static void DDX_Text(CDataExchange* p0, int p1, ATL.o* p2) => Mfc.DDX_Text(p0, p1, p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
