@@ -14,6 +14,11 @@ internal unsafe partial class Module
         return ((delegate*<ATL.IAtlStringMgr*, int, int, ATL.CStringData*>)StringMgrMethod(pStringMgr, 0))(pStringMgr, nChars, 1);
     }
 
+    static ATL.CStringData* StringMgrGetNilString(ATL.IAtlStringMgr* pStringMgr)
+    {
+        return ((delegate*<ATL.IAtlStringMgr*, ATL.CStringData*>)StringMgrMethod(pStringMgr, 3))(pStringMgr);
+    }
+
     static ATL.IAtlStringMgr* StringMgrClone(ATL.IAtlStringMgr* pStringMgr)
     {
         return ((delegate*<ATL.IAtlStringMgr*, ATL.IAtlStringMgr*>)StringMgrMethod(pStringMgr, 4))(pStringMgr);
@@ -33,9 +38,7 @@ internal unsafe partial class Module
     [SpecialName]
     public static ATL.n* StringConstructor(ATL.n* i)
     {
-        var pStringMgr = AfxGetStringManager();
-        var pData = ((delegate*<ATL.IAtlStringMgr*, ATL.CStringData*>)StringMgrMethod(pStringMgr, 3))(pStringMgr);
-        *(int*)i = (int)((nint)pData + 16);
+        *(int*)i = (int)((nint)StringMgrGetNilString(AfxGetStringManager()) + 16);
         return i;
     }
 
@@ -107,8 +110,7 @@ internal unsafe partial class Module
         if (*(int*)((nint)pOldData + 4) == 0) return;
         var pStringMgr = (ATL.IAtlStringMgr*)*(int*)pOldData;
         StringDataRelease(pOldData);
-        var pNewData = ((delegate*<ATL.IAtlStringMgr*, ATL.CStringData*>)StringMgrMethod(pStringMgr, 3))(pStringMgr);
-        *(int*)i = (int)((nint)pNewData + 16);
+        *(int*)i = (int)((nint)StringMgrGetNilString(pStringMgr) + 16);
     }
 
     // SetString with a length

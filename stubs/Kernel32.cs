@@ -41,39 +41,42 @@ internal static unsafe class Kernel32
     }
 
     // The program's string table, id to text, and its RT_STRING blocks by name; the module's HINSTANCE is
-    // the handle of its blocks
-    public static readonly Dictionary<uint, string> Strings = ReadStringTable();
-    static readonly Dictionary<uint, nint> blocks = Blocks();
-    public static readonly HINSTANCE__* Instance = (HINSTANCE__*)Handles.Of(blocks);
-
-    static Dictionary<uint, string> ReadStringTable()
+    // the handle of its blocks. Read when a string is first looked up.
+    public static class StringTable
     {
-        var strings = new Dictionary<uint, string>();
-        var rc = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Program.rc"));
-        foreach (Match m in Regex.Matches(rc, "^\\s*(\\d+)\\s*,?\\s*\"(.*)\"", RegexOptions.Multiline))
-            strings[uint.Parse(m.Groups[1].Value)] = m.Groups[2].Value;
-        return strings;
-    }
+        public static readonly Dictionary<uint, string> Strings = Read();
+        static readonly Dictionary<uint, nint> blocks = Blocks();
+        public static readonly HINSTANCE__* Instance = (HINSTANCE__*)Handles.Of(blocks);
 
-    // Block n holds ids 16(n-1) to 16n-1, each a 16-bit length and that many UTF-16 characters; its
-    // handle is that of its memory and size
-    static Dictionary<uint, nint> Blocks()
-    {
-        var result = new Dictionary<uint, nint>();
-        foreach (uint name in Strings.Keys.Select(id => id / 16 + 1).Distinct())
+        static Dictionary<uint, string> Read()
         {
-            var block = new MemoryStream();
-            for (uint id = (name - 1) * 16; id < name * 16; id++)
-            {
-                Strings.TryGetValue(id, out var text);
-                block.Write(BitConverter.GetBytes((ushort)(text ?? "").Length), 0, 2);
-                block.Write(Encoding.Unicode.GetBytes(text ?? ""), 0, 2 * (text ?? "").Length);
-            }
-            nint memory = Marshal.AllocHGlobal((int)block.Length);
-            Marshal.Copy(block.ToArray(), 0, memory, (int)block.Length);
-            result[name] = (nint)Handles.Of(Tuple.Create(memory, (uint)block.Length));
+            var strings = new Dictionary<uint, string>();
+            var rc = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Program.rc"));
+            foreach (Match m in Regex.Matches(rc, "^\\s*(\\d+)\\s*,?\\s*\"(.*)\"", RegexOptions.Multiline))
+                strings[uint.Parse(m.Groups[1].Value)] = m.Groups[2].Value;
+            return strings;
         }
-        return result;
+
+        // Block n holds ids 16(n-1) to 16n-1, each a 16-bit length and that many UTF-16 characters; its
+        // handle is that of its memory and size
+        static Dictionary<uint, nint> Blocks()
+        {
+            var result = new Dictionary<uint, nint>();
+            foreach (uint name in Strings.Keys.Select(id => id / 16 + 1).Distinct())
+            {
+                var block = new MemoryStream();
+                for (uint id = (name - 1) * 16; id < name * 16; id++)
+                {
+                    var text = Strings.TryGetValue(id, out var found) ? found : "";
+                    block.Write(BitConverter.GetBytes((ushort)text.Length), 0, 2);
+                    block.Write(Encoding.Unicode.GetBytes(text), 0, 2 * text.Length);
+                }
+                nint memory = Marshal.AllocHGlobal((int)block.Length);
+                Marshal.Copy(block.ToArray(), 0, memory, (int)block.Length);
+                result[name] = (nint)Handles.Of(Tuple.Create(memory, (uint)block.Length));
+            }
+            return result;
+        }
     }
 
     public static HRSRC__* FindResourceA(HINSTANCE__* instance, sbyte* name, sbyte* type)

@@ -69,7 +69,7 @@ internal static unsafe class Mfc
     public static void AfxThrowOleException(int sc) => throw new COMException("COleException", sc);
 
     // The program's module, when its string table holds the id
-    public static HINSTANCE__* AfxFindStringResourceHandle(uint id) => Kernel32.Strings.ContainsKey(id) ? Kernel32.Instance : null;
+    public static HINSTANCE__* AfxFindStringResourceHandle(uint id) => Kernel32.StringTable.Strings.ContainsKey(id) ? Kernel32.StringTable.Instance : null;
 
     public static CWinApp* WinAppConstructor(CWinApp* app, sbyte* name) => app;
 

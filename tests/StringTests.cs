@@ -105,6 +105,7 @@ public unsafe class StringTests
         var s = (ATL.o*)Napis("");
         Assert.Equal(1, Module.LoadString(s, 57344)); // AFX_IDS_APP_TITLE
         Assert.Equal("Program", Tekst(s));
+        Assert.Equal(7, Naglowek((ATL.n*)s, 4));
         Assert.Equal(0, Module.LoadString(s, 57345));
     }
 
