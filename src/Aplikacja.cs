@@ -82,7 +82,7 @@ internal unsafe partial class Module
     {
         DialogConstructor((CDialog*)i, 129, pParent);
         *(nint**)i = s_vtblSerial;
-        StringConstructor((ATL.n*)((nint)i + 112));
+        StringConstructor((ATL.CSimpleStringT*)((nint)i + 112));
         WndConstructor((CWnd*)((nint)i + 116));
         return i;
     }

@@ -36,13 +36,13 @@ internal unsafe partial class Module
 
     // CString construction: the default manager's empty string
     [SpecialName]
-    public static ATL.n* StringConstructor(ATL.n* i)
+    public static ATL.CSimpleStringT* StringConstructor(ATL.CSimpleStringT* i)
     {
         *(int*)i = (int)((nint)StringMgrGetNilString(AfxGetStringManager()) + 16);
         return i;
     }
 
-    public static void StringDestructor(ATL.n* i)
+    public static void StringDestructor(ATL.CSimpleStringT* i)
     {
         StringDataRelease((ATL.CStringData*)(*(int*)i - 16));
     }
@@ -68,7 +68,7 @@ internal unsafe partial class Module
     }
 
     // Fork: a private copy of nLength characters, then the shared block loses one reference
-    public static void aer(ATL.n* i, int nLength)
+    public static void aer(ATL.CSimpleStringT* i, int nLength)
     {
         var pOldData = (ATL.CStringData*)(*(int*)i - 16);
         int nOldLength = *(int*)((nint)pOldData + 4);
@@ -82,7 +82,7 @@ internal unsafe partial class Module
     }
 
     // Reallocate: only ever grows a private block
-    public static void aet(ATL.n* i, int nLength)
+    public static void aet(ATL.CSimpleStringT* i, int nLength)
     {
         var pOldData = (ATL.CStringData*)(*(int*)i - 16);
         if (*(int*)((nint)pOldData + 8) >= nLength || nLength <= 0)
@@ -97,14 +97,14 @@ internal unsafe partial class Module
     }
 
     // ReleaseBufferSetLength
-    public static void ReleaseBufferSetLength(ATL.n* i, int nNewLength)
+    public static void ReleaseBufferSetLength(ATL.CSimpleStringT* i, int nNewLength)
     {
         *(int*)(*(int*)i - 12) = nNewLength;
         *(sbyte*)(*(int*)i + nNewLength) = 0;
     }
 
     // Empty: the manager's empty string in place of the block
-    public static void Empty(ATL.n* i)
+    public static void Empty(ATL.CSimpleStringT* i)
     {
         var pOldData = (ATL.CStringData*)(*(int*)i - 16);
         if (*(int*)((nint)pOldData + 4) == 0) return;
@@ -114,7 +114,7 @@ internal unsafe partial class Module
     }
 
     // SetString with a length
-    public static void aey(ATL.n* i, sbyte* pszSrc, int nLength)
+    public static void aey(ATL.CSimpleStringT* i, sbyte* pszSrc, int nLength)
     {
         if (nLength == 0)
         {
@@ -131,7 +131,7 @@ internal unsafe partial class Module
     }
 
     // Append with a length
-    public static void apq(ATL.n* i, sbyte* pszSrc, int nLength)
+    public static void apq(ATL.CSimpleStringT* i, sbyte* pszSrc, int nLength)
     {
         ulong nOffset = (ulong)((nint)pszSrc - *(int*)i);
         int nOldLength = *(int*)(*(int*)i - 12);
@@ -160,16 +160,16 @@ internal unsafe partial class Module
     }
 
     // LoadString from an instance: the UTF-16 text converted into the string's buffer
-    public static int agg(ATL.o* i, HINSTANCE__* hInstance, uint nID)
+    public static int agg(ATL.CStringT* i, HINSTANCE__* hInstance, uint nID)
     {
         var pImage = FindStringResourceImage(hInstance, nID);
         if (pImage == null) return 0;
         int nSrcLength = *(ushort*)pImage;
         var pszSrc = (char*)((nint)pImage + 2);
         int nLength = WideCharToMultiByte(GetConversionCodePage(), 0, pszSrc, nSrcLength, null, 0, null, null);
-        var pszBuffer = GetBuffer((ATL.n*)i, nLength);
+        var pszBuffer = GetBuffer((ATL.CSimpleStringT*)i, nLength);
         WideCharToMultiByte(GetConversionCodePage(), 0, pszSrc, nSrcLength, pszBuffer, nLength, null, null);
-        ReleaseBufferSetLength((ATL.n*)i, nLength);
+        ReleaseBufferSetLength((ATL.CSimpleStringT*)i, nLength);
         return 1;
     }
 
@@ -202,7 +202,7 @@ internal unsafe partial class Module
             s_gdiplusToken = token;
         }
         // CT2W: the ANSI path in UTF-16, in the inline buffer at 4 or a heap block
-        var pszW = (ATL.p*)malloc(260);
+        var pszW = (ATL.CA2WEX*)malloc(260);
         *(int*)pszW = (int)((nint)pszW + 4);
         InitConversion(pszW, pszFileName, GetConversionCodePage());
         Gdiplus.GpBitmap* bmSrc;

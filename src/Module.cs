@@ -526,11 +526,11 @@ internal unsafe partial class Module
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static void DDX_Text(CDataExchange* p0, int p1, ATL.o* p2) => Mfc.DDX_Text(p0, p1, p2);
+    public static void DDX_Text(CDataExchange* p0, int p1, ATL.CStringT* p2) => Mfc.DDX_Text(p0, p1, p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    public static extern void WndGetWindowText(CWnd* p0, ATL.o* p1);
+    public static extern void WndGetWindowText(CWnd* p0, ATL.CStringT* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -616,7 +616,7 @@ internal unsafe partial class Module
     }
 
     // Conversion buffer
-    public static void FreeConversionBuffer(ATL.p* i)
+    public static void FreeConversionBuffer(ATL.CA2WEX* i)
     {
         // The first word points either at the inline buffer that starts right after it at offset 4
         // or at a heap block from malloc.
@@ -629,7 +629,7 @@ internal unsafe partial class Module
         }
     }
 
-    public static void InitConversion(ATL.p* i, sbyte* psz, uint nCodePage)
+    public static void InitConversion(ATL.CA2WEX* i, sbyte* psz, uint nCodePage)
     {
         // A null source leaves a null result pointer and converts nothing.
         if (psz == null)
@@ -662,7 +662,7 @@ internal unsafe partial class Module
     }
 
     // String buffer
-    public static sbyte* GetBuffer(ATL.n* i, int nLength)
+    public static sbyte* GetBuffer(ATL.CSimpleStringT* i, int nLength)
     {
         // String data header lies 16 bytes before the character pointer; offset 4 holds the
         // length, 8 the allocated length and 12 the reference count.
@@ -678,7 +678,7 @@ internal unsafe partial class Module
         return (sbyte*)*(int*)i;
     }
 
-    public static void PrepareWrite(ATL.n* i, int nLength)
+    public static void PrepareWrite(ATL.CSimpleStringT* i, int nLength)
     {
         var pData = (ATL.CStringData*)(*(int*)i - 16);
         int nNewLength = *(int*)((nint)pData + 4);
@@ -726,7 +726,7 @@ internal unsafe partial class Module
 
     // String copy
     [SpecialName]
-    public static ATL.o* CopyString(ATL.o* i, ATL.o* strSrc)
+    public static ATL.CStringT* CopyString(ATL.CStringT* i, ATL.CStringT* strSrc)
     {
         // Copying shares the source data block; the string points 16 bytes past the header
         // returned, where the characters begin.
@@ -736,7 +736,7 @@ internal unsafe partial class Module
     }
 
     [SpecialName]
-    public static ATL.n* CopySimpleString(ATL.n* i, ATL.n* strSrc)
+    public static ATL.CSimpleStringT* CopySimpleString(ATL.CSimpleStringT* i, ATL.CSimpleStringT* strSrc)
     {
         var v2 = (ATL.CStringData*)(*(int*)strSrc - 16);
         *(int*)i = (int)((nint)aex(v2) + 16);
@@ -744,7 +744,7 @@ internal unsafe partial class Module
     }
 
     // String assign
-    public static void SetString(ATL.n* i, sbyte* pszSrc)
+    public static void SetString(ATL.CSimpleStringT* i, sbyte* pszSrc)
     {
         int nLength;
         // A null source is treated as an empty string of length zero rather than being measured.
@@ -830,7 +830,7 @@ internal unsafe partial class Module
         return agf(hInstance, i, id);
     }
 
-    public static int LoadString(ATL.o* i, uint nID)
+    public static int LoadString(ATL.CStringT* i, uint nID)
     {
         // Zero means no module holds the string, so nothing is loaded.
         var hInstance = AfxFindStringResourceHandle(nID);
@@ -976,7 +976,7 @@ internal unsafe partial class Module
     }
 
     // String append
-    public static void AppendString(ATL.n* i, sbyte* pszSrc)
+    public static void AppendString(ATL.CSimpleStringT* i, sbyte* pszSrc)
     {
         int v2;
         // As in SetString, a null source appends nothing of length zero.
@@ -1008,7 +1008,7 @@ internal unsafe partial class Module
     {
         // Control 1005 is bound both as text into the string at offset 112 and as a window object
         // at offset 116.
-        DDX_Text(pDX, 1005, (ATL.o*)((nint)i + 112));
+        DDX_Text(pDX, 1005, (ATL.CStringT*)((nint)i + 112));
         DDX_Control(pDX, 1005, (CWnd*)((nint)i + 116));
     }
 

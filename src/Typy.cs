@@ -65,10 +65,10 @@ public struct HBRUSH__ { }
 namespace ATL
 {
     // CSimpleStringT and CStringT: the character pointer, 16 bytes past its CStringData
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct n { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct o { }
-    // CA2W: the result pointer, then an inline buffer of 128 wide characters
-    [StructLayout(LayoutKind.Sequential, Size = 260)] public struct p { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct CSimpleStringT { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct CStringT { }
+    // CA2WEX<128>: the result pointer, then an inline buffer of 128 wide characters
+    [StructLayout(LayoutKind.Sequential, Size = 260)] public struct CA2WEX { }
     // Manager, length, allocated length, reference count
     [StructLayout(LayoutKind.Sequential, Size = 16)] public struct CStringData { }
     // An object whose class table is Allocate, Free, Reallocate, GetNilString, Clone

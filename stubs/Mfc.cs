@@ -167,7 +167,7 @@ internal static unsafe class Mfc
 
     // Saving (nonzero at 0) puts the control's text into a new block of the CString's manager; loading
     // puts the CString's text into the control
-    public static void DDX_Text(CDataExchange* dx, int id, ATL.o* value)
+    public static void DDX_Text(CDataExchange* dx, int id, ATL.CStringT* value)
     {
         var edit = Item(dx, id);
         var data = (int*)(*(int*)value - 16);

@@ -64,7 +64,7 @@ public unsafe class DialogTests
         Edit(serial).Text = "ABCD-1234";
         Module.SerialDoDataExchange(serial, (CDataExchange*)dx);
         Assert.Equal("ABCD-1234", StringTests.Tekst((byte*)serial + 112));
-        fixed (byte* text = Encoding.Default.GetBytes("XYZ\0")) Module.SetString((ATL.n*)((byte*)serial + 112), (sbyte*)text);
+        fixed (byte* text = Encoding.Default.GetBytes("XYZ\0")) Module.SetString((ATL.CSimpleStringT*)((byte*)serial + 112), (sbyte*)text);
         dx[0] = 0;
         Module.SerialDoDataExchange(serial, (CDataExchange*)dx);
         Assert.Equal("XYZ", Edit(serial).Text);

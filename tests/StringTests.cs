@@ -10,9 +10,9 @@ using Xunit;
 
 public unsafe class StringTests
 {
-    internal static ATL.n* Napis(string text)
+    internal static ATL.CSimpleStringT* Napis(string text)
     {
-        var s = (ATL.n*)Module.malloc(4);
+        var s = (ATL.CSimpleStringT*)Module.malloc(4);
         Module.StringConstructor(s);
         fixed (byte* p = Encoding.Default.GetBytes(text + "\0")) Module.SetString(s, (sbyte*)p);
         return s;
@@ -21,13 +21,13 @@ public unsafe class StringTests
     internal static string Tekst(void* s) => new string((sbyte*)*(int*)s);
 
     // CStringData: length 4, allocated length 8, references 12
-    static int Naglowek(ATL.n* s, int offset) => *(int*)(*(int*)s - 16 + offset);
+    static int Naglowek(ATL.CSimpleStringT* s, int offset) => *(int*)(*(int*)s - 16 + offset);
 
     [Fact]
     public void CopySharesTheDataUntilGetBufferForksIt()
     {
         var s = Napis("abc");
-        var t = (ATL.n*)Module.malloc(4);
+        var t = (ATL.CSimpleStringT*)Module.malloc(4);
         Module.CopySimpleString(t, s);
         Assert.Equal(*(int*)s, *(int*)t);
         Assert.Equal(2, Naglowek(s, 12));
@@ -80,7 +80,7 @@ public unsafe class StringTests
     [InlineData(10, false)]
     public void ConversionTakesAHeapBlockOnlyBeyondTheInlineBuffer(int length, bool heap)
     {
-        var p = (ATL.p*)Module.malloc(260);
+        var p = (ATL.CA2WEX*)Module.malloc(260);
         *(int*)p = (int)((nint)p + 4);
         fixed (byte* text = Encoding.Default.GetBytes(new string('x', length) + "\0"))
             Module.InitConversion(p, (sbyte*)text, Module.GetConversionCodePage());
@@ -102,10 +102,10 @@ public unsafe class StringTests
     [Fact]
     public void LoadStringGivesTheTitleAndZeroForAnIdTheTableLacks()
     {
-        var s = (ATL.o*)Napis("");
+        var s = (ATL.CStringT*)Napis("");
         Assert.Equal(1, Module.LoadString(s, 57344)); // AFX_IDS_APP_TITLE
         Assert.Equal("Program", Tekst(s));
-        Assert.Equal(7, Naglowek((ATL.n*)s, 4));
+        Assert.Equal(7, Naglowek((ATL.CSimpleStringT*)s, 4));
         Assert.Equal(0, Module.LoadString(s, 57345));
     }
 
