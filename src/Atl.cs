@@ -47,8 +47,8 @@ internal unsafe partial class Module
         StringDataRelease((ATL.CStringData*)(*(int*)i - 16));
     }
 
-    // CloneData
-    public static ATL.CStringData* aex(ATL.CStringData* pData)
+    // CloneData: the block shared by one more reference, or copied
+    public static ATL.CStringData* CloneData(ATL.CStringData* pData)
     {
         var pStringMgr = (ATL.IAtlStringMgr*)*(int*)pData;
         var pNewStringMgr = StringMgrClone(pStringMgr);
@@ -68,7 +68,7 @@ internal unsafe partial class Module
     }
 
     // Fork: a private copy of nLength characters, then the shared block loses one reference
-    public static void aer(ATL.CSimpleStringT* i, int nLength)
+    public static void Fork(ATL.CSimpleStringT* i, int nLength)
     {
         var pOldData = (ATL.CStringData*)(*(int*)i - 16);
         int nOldLength = *(int*)((nint)pOldData + 4);
@@ -82,7 +82,7 @@ internal unsafe partial class Module
     }
 
     // Reallocate: only ever grows a private block
-    public static void aet(ATL.CSimpleStringT* i, int nLength)
+    public static void Reallocate(ATL.CSimpleStringT* i, int nLength)
     {
         var pOldData = (ATL.CStringData*)(*(int*)i - 16);
         if (*(int*)((nint)pOldData + 8) >= nLength || nLength <= 0)
@@ -114,7 +114,7 @@ internal unsafe partial class Module
     }
 
     // SetString with a length
-    public static void aey(ATL.CSimpleStringT* i, sbyte* pszSrc, int nLength)
+    public static void SetString(ATL.CSimpleStringT* i, sbyte* pszSrc, int nLength)
     {
         if (nLength == 0)
         {
@@ -131,7 +131,7 @@ internal unsafe partial class Module
     }
 
     // Append with a length
-    public static void apq(ATL.CSimpleStringT* i, sbyte* pszSrc, int nLength)
+    public static void AppendString(ATL.CSimpleStringT* i, sbyte* pszSrc, int nLength)
     {
         ulong nOffset = (ulong)((nint)pszSrc - *(int*)i);
         int nOldLength = *(int*)(*(int*)i - 12);
@@ -144,7 +144,7 @@ internal unsafe partial class Module
 
     // The string image of id in its block of sixteen: each a 16-bit length and that many UTF-16
     // characters; an empty entry holds no string
-    public static ATL.ATLSTRINGRESOURCEIMAGE* agf(HINSTANCE__* hInstance, HRSRC__* hResource, uint id)
+    public static ATL.ATLSTRINGRESOURCEIMAGE* FindStringResourceImage(HINSTANCE__* hInstance, HRSRC__* hResource, uint id)
     {
         var hGlobal = LoadResource(hInstance, hResource);
         if (hGlobal == null) return null;
@@ -160,7 +160,7 @@ internal unsafe partial class Module
     }
 
     // LoadString from an instance: the UTF-16 text converted into the string's buffer
-    public static int agg(ATL.CStringT* i, HINSTANCE__* hInstance, uint nID)
+    public static int LoadString(ATL.CStringT* i, HINSTANCE__* hInstance, uint nID)
     {
         var pImage = FindStringResourceImage(hInstance, nID);
         if (pImage == null) return 0;
@@ -177,7 +177,7 @@ internal unsafe partial class Module
     public static ATL.CImage.CDCCache* s_cache = (ATL.CImage.CDCCache*)malloc(16);
 
     // CImage Draw: the bitmap at 4 is selected into a DC from the cache and stretched onto the target
-    public static int afh(ATL.CImage* i, HDC__* hDestDC, int xDest, int yDest, int nDestWidth, int nDestHeight, int xSrc, int ySrc, int nSrcWidth, int nSrcHeight)
+    public static int DrawImage(ATL.CImage* i, HDC__* hDestDC, int xDest, int yDest, int nDestWidth, int nDestHeight, int xSrc, int ySrc, int nSrcWidth, int nSrcHeight)
     {
         var hDC = CacheGetDC(s_cache);
         var hOldBitmap = SelectObject(hDC, (void*)*(int*)((nint)i + 4));

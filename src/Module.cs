@@ -689,7 +689,7 @@ internal unsafe partial class Module
         // A shared buffer is always replaced by a private copy, even if it is already big enough.
         if (*(int*)((nint)pData + 12) > 1)
         {
-            aer(i, nLength);
+            Fork(i, nLength);
             return;
         }
 
@@ -714,7 +714,7 @@ internal unsafe partial class Module
             {
                 v7 = nLength;
             }
-            aet(i, v7);
+            Reallocate(i, v7);
         }
     }
 
@@ -730,7 +730,7 @@ internal unsafe partial class Module
     {
         // Copying shares the source data block; the string points 16 bytes past the header
         // returned, where the characters begin.
-        var v2 = aex((ATL.CStringData*)(*(int*)strSrc - 16));
+        var v2 = CloneData((ATL.CStringData*)(*(int*)strSrc - 16));
         *(int*)i = (int)((nint)v2 + 16);
         return i;
     }
@@ -739,7 +739,7 @@ internal unsafe partial class Module
     public static ATL.CSimpleStringT* CopySimpleString(ATL.CSimpleStringT* i, ATL.CSimpleStringT* strSrc)
     {
         var v2 = (ATL.CStringData*)(*(int*)strSrc - 16);
-        *(int*)i = (int)((nint)aex(v2) + 16);
+        *(int*)i = (int)((nint)CloneData(v2) + 16);
         return i;
     }
 
@@ -756,7 +756,7 @@ internal unsafe partial class Module
         {
             nLength = (int)strlen(pszSrc);
         }
-        aey(i, pszSrc, nLength);
+        SetString(i, pszSrc, nLength);
     }
 
     public static uint GetConversionCodePage()
@@ -827,7 +827,7 @@ internal unsafe partial class Module
             return null;
         }
         // Null is returned when the block resource does not exist, without looking further.
-        return agf(hInstance, i, id);
+        return FindStringResourceImage(hInstance, i, id);
     }
 
     public static int LoadString(ATL.CStringT* i, uint nID)
@@ -838,7 +838,7 @@ internal unsafe partial class Module
         {
             return 0;
         }
-        return agg(i, hInstance, nID);
+        return LoadString(i, hInstance, nID);
     }
 
     // CImage draw
@@ -848,7 +848,7 @@ internal unsafe partial class Module
         // destination and source size.
         var v8 = *(int*)((nint)i + 16);
         var v7 = *(int*)((nint)i + 12);
-        return afh(i, hDestDC, xDest, yDest, v7, v8, 0, 0, v7, v8);
+        return DrawImage(i, hDestDC, xDest, yDest, v7, v8, 0, 0, v7, v8);
     }
 
     // CMatematyka2004Dlg handlers
@@ -909,7 +909,7 @@ internal unsafe partial class Module
         v2 = *(int*)((nint)g_bmpMenuGlowne + 12);
         // The 800 by 600 screen is centred by placing its corner at half the window size minus 400
         // and 300, e.g. a 1024 by 768 window puts it at 112, 84.
-        afh(g_bmpMenuGlowne, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
+        DrawImage(g_bmpMenuGlowne, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
     }
 
     public static void KlasaPierwsza(CDC* dc)
@@ -918,7 +918,7 @@ internal unsafe partial class Module
         if (dc != null) v3 = *(int*)((nint)dc + 4);
         v1 = *(int*)((nint)g_bmpMenuKlasa1 + 16);
         v2 = *(int*)((nint)g_bmpMenuKlasa1 + 12);
-        afh(g_bmpMenuKlasa1, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
+        DrawImage(g_bmpMenuKlasa1, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
     }
 
     public static void KlasaDruga(CDC* dc)
@@ -927,7 +927,7 @@ internal unsafe partial class Module
         if (dc != null) v3 = *(int*)((nint)dc + 4);
         v1 = *(int*)((nint)g_bmpMenuKlasa2 + 16);
         v2 = *(int*)((nint)g_bmpMenuKlasa2 + 12);
-        afh(g_bmpMenuKlasa2, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
+        DrawImage(g_bmpMenuKlasa2, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
     }
 
     public static void KlasaTrzecia(CDC* dc)
@@ -936,7 +936,7 @@ internal unsafe partial class Module
         if (dc != null) v3 = *(int*)((nint)dc + 4);
         v1 = *(int*)((nint)g_bmpMenuKlasa3 + 16);
         v2 = *(int*)((nint)g_bmpMenuKlasa3 + 12);
-        afh(g_bmpMenuKlasa3, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
+        DrawImage(g_bmpMenuKlasa3, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
     }
 
     public static void KlasaCzwarta(CDC* dc)
@@ -945,7 +945,7 @@ internal unsafe partial class Module
         if (dc != null) v3 = *(int*)((nint)dc + 4);
         v1 = *(int*)((nint)g_bmpMenuKlasa4 + 16);
         v2 = *(int*)((nint)g_bmpMenuKlasa4 + 12);
-        afh(g_bmpMenuKlasa4, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
+        DrawImage(g_bmpMenuKlasa4, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
     }
 
     public static void KlasaPiata(CDC* dc)
@@ -954,7 +954,7 @@ internal unsafe partial class Module
         if (dc != null) v3 = *(int*)((nint)dc + 4);
         v1 = *(int*)((nint)g_bmpMenuKlasa5 + 16);
         v2 = *(int*)((nint)g_bmpMenuKlasa5 + 12);
-        afh(g_bmpMenuKlasa5, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
+        DrawImage(g_bmpMenuKlasa5, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
     }
 
     public static void KlasaSzosta(CDC* dc)
@@ -963,7 +963,7 @@ internal unsafe partial class Module
         if (dc != null) v3 = *(int*)((nint)dc + 4);
         v1 = *(int*)((nint)g_bmpMenuKlasa6 + 16);
         v2 = *(int*)((nint)g_bmpMenuKlasa6 + 12);
-        afh(g_bmpMenuKlasa6, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
+        DrawImage(g_bmpMenuKlasa6, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
     }
 
     public static void WyswietlZadanie(CDC* dc)
@@ -972,7 +972,7 @@ internal unsafe partial class Module
         if (dc != null) v3 = *(int*)((nint)dc + 4);
         v1 = *(int*)((nint)g_bmpZadanie + 16);
         v2 = *(int*)((nint)g_bmpZadanie + 12);
-        afh(g_bmpZadanie, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
+        DrawImage(g_bmpZadanie, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
     }
 
     // String append
@@ -988,7 +988,7 @@ internal unsafe partial class Module
         {
             v2 = (int)strlen(pszSrc);
         }
-        apq(i, pszSrc, v2);
+        AppendString(i, pszSrc, v2);
     }
 
     // CImage draw rect
@@ -1000,7 +1000,7 @@ internal unsafe partial class Module
         int srcLeft = *(int*)rectSrc;
         int destTop = *(int*)((nint)rectDest + 4);
         int destLeft = *(int*)rectDest;
-        return afh(i, hDestDC, destLeft, destTop, *(int*)((nint)rectDest + 8) - destLeft, *(int*)((nint)rectDest + 12) - destTop, srcLeft, srcTop, *(int*)((nint)rectSrc + 8) - srcLeft, *(int*)((nint)rectSrc + 12) - srcTop);
+        return DrawImage(i, hDestDC, destLeft, destTop, *(int*)((nint)rectDest + 8) - destLeft, *(int*)((nint)rectDest + 12) - destTop, srcLeft, srcTop, *(int*)((nint)rectSrc + 8) - srcLeft, *(int*)((nint)rectSrc + 12) - srcTop);
     }
 
     // CSerial
@@ -1020,7 +1020,7 @@ internal unsafe partial class Module
         v1 = *(int*)((nint)g_bmpLogowanie + 16);
         v2 = *(int*)((nint)g_bmpLogowanie + 12);
         // The settings screen draws the login bitmap centred the same way as the menus.
-        afh(g_bmpLogowanie, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
+        DrawImage(g_bmpLogowanie, (HDC__*)v3, g_iSzerokoscOkna / 2 - 400, g_iWysokoscOkna / 2 - 300, v2, v1, 0, 0, v2, v1);
     }
 
     // WyborPoziomu
