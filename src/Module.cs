@@ -681,10 +681,10 @@ internal unsafe partial class Module
     public static void PrepareWrite(ATL.CSimpleStringT* i, int nLength)
     {
         var pData = (ATL.CStringData*)(*(int*)i - 16);
-        int nNewLength = *(int*)((nint)pData + 4);
+        int nOldLength = *(int*)((nint)pData + 4);
         // The requested size is raised to at least the current length so preparing a write never
         // truncates the existing text.
-        if (nNewLength > nLength) nLength = nNewLength;
+        if (nOldLength > nLength) nLength = nOldLength;
 
         // A shared buffer is always replaced by a private copy, even if it is already big enough.
         if (*(int*)((nint)pData + 12) > 1)
@@ -821,13 +821,13 @@ internal unsafe partial class Module
     {
         // String resources are stored in blocks of sixteen, so the block name is the id divided by
         // 16 plus one, e.g. id 35 is in block 3.
-        var i = FindResourceA(hInstance, (sbyte*)(ushort)((id >> 4) + 1), (sbyte*)6); // RT_STRING
-        if (i == null)
+        var hResource = FindResourceA(hInstance, (sbyte*)(ushort)((id >> 4) + 1), (sbyte*)6); // RT_STRING
+        if (hResource == null)
         {
             return null;
         }
         // Null is returned when the block resource does not exist, without looking further.
-        return FindStringResourceImage(hInstance, i, id);
+        return FindStringResourceImage(hInstance, hResource, id);
     }
 
     public static int LoadString(ATL.CStringT* i, uint nID)
