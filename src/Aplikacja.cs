@@ -45,7 +45,7 @@ internal unsafe partial class Module
 
     static ATL.CImage* WczytajObraz(string nazwa)
     {
-        var image = (ATL.CImage*)@new(48);
+        var image = (ATL.CImage*)@new((uint)sizeof(ATL.CImage));
         fixed (byte* pszNazwa = Encoding.Default.GetBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, nazwa) + "\0"))
         {
             ImageLoad(image, (sbyte*)pszNazwa);

@@ -174,7 +174,7 @@ internal unsafe partial class Module
     }
 
     // CImage DC cache
-    public static ATL.CImage.CDCCache* s_cache = (ATL.CImage.CDCCache*)malloc(16);
+    public static ATL.CImage.CDCCache* s_cache = (ATL.CImage.CDCCache*)malloc((uint)sizeof(ATL.CImage.CDCCache));
 
     // CImage Draw: the bitmap at 4 is selected into a DC from the cache and stretched onto the target
     public static int DrawImage(ATL.CImage* i, HDC__* hDestDC, int xDest, int yDest, int nDestWidth, int nDestHeight, int xSrc, int ySrc, int nSrcWidth, int nSrcHeight)
@@ -202,7 +202,7 @@ internal unsafe partial class Module
             s_gdiplusToken = token;
         }
         // CT2W: the ANSI path in UTF-16, in the inline buffer at 4 or a heap block
-        var pszW = (ATL.CA2WEX*)malloc(260);
+        var pszW = (ATL.CA2WEX*)malloc((uint)sizeof(ATL.CA2WEX));
         *(int*)pszW = (int)((nint)pszW + 4);
         InitConversion(pszW, pszFileName, GetConversionCodePage());
         Gdiplus.GpBitmap* bmSrc;

@@ -25,7 +25,7 @@ internal static unsafe class Mfc
         table[2] = (nint)(delegate*<ATL.IAtlStringMgr*, int*, int, int, int*>)&Reallocate;
         table[3] = (nint)(delegate*<ATL.IAtlStringMgr*, int*>)&GetNilString;
         table[4] = (nint)(delegate*<ATL.IAtlStringMgr*, ATL.IAtlStringMgr*>)&Clone;
-        var created = (ATL.IAtlStringMgr*)Crt.malloc(8);
+        var created = (ATL.IAtlStringMgr*)Crt.malloc((uint)sizeof(ATL.IAtlStringMgr));
         *(nint**)created = table;
         // The manager keeps one reference to the empty string, so it is never freed
         nil = Allocate(created, 0, 1);

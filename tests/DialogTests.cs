@@ -48,7 +48,7 @@ public unsafe class DialogTests
     // A serial number dialog whose exchange has loaded its controls
     static CSerial* Serial()
     {
-        var serial = (CSerial*)Module.@new(152);
+        var serial = (CSerial*)Module.@new((uint)sizeof(CSerial));
         Module.SerialConstructor(serial, null);
         Module.DialogOnInitDialog((CDialog*)serial);
         return serial;

@@ -78,7 +78,7 @@ public unsafe class PictureTests
     [Fact]
     public void DcCacheHandsOutACachedDcBeforeMakingOneAndKeepsAtMostFour()
     {
-        var cache = (ATL.CImage.CDCCache*)Module.malloc(16);
+        var cache = (ATL.CImage.CDCCache*)Module.malloc((uint)sizeof(ATL.CImage.CDCCache));
         Assert.NotNull(Handles.Get(Module.CacheGetDC(cache)));
         var dcs = new nint[5];
         for (int i = 0; i < 5; i++) dcs[i] = (nint)Module.CreateCompatibleDC(null);
@@ -90,7 +90,7 @@ public unsafe class PictureTests
     [Fact]
     public void ImageDetachReturnsTheLoadedBitmapAndLeavesTheImageEmpty()
     {
-        var image = (ATL.CImage*)Module.@new(48);
+        var image = (ATL.CImage*)Module.@new((uint)sizeof(ATL.CImage));
         fixed (byte* name = Encoding.Default.GetBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Zadanie.png") + "\0"))
             Assert.Equal(0, Module.ImageLoad(image, (sbyte*)name));
         Assert.Equal(800, *(int*)((byte*)image + 12));
@@ -106,7 +106,7 @@ public unsafe class PictureTests
     public void DrawImageWithTwoRectanglesScalesTheSourceIntoTheDestination()
     {
         // A 2x2 picture whose pixel at 1,0 alone is red
-        var image = (ATL.CImage*)Module.@new(48);
+        var image = (ATL.CImage*)Module.@new((uint)sizeof(ATL.CImage));
         *(int*)((byte*)image + 4) = (int)Dib(2, 2, out var pixels);
         pixels[0] = 0x0000FF;
         pixels[1] = 0xFF0000;

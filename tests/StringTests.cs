@@ -12,7 +12,7 @@ public unsafe class StringTests
 {
     internal static ATL.CSimpleStringT* Napis(string text)
     {
-        var s = (ATL.CSimpleStringT*)Module.malloc(4);
+        var s = (ATL.CSimpleStringT*)Module.malloc((uint)sizeof(ATL.CSimpleStringT));
         Module.StringConstructor(s);
         fixed (byte* p = Encoding.Default.GetBytes(text + "\0")) Module.SetString(s, (sbyte*)p);
         return s;
@@ -27,7 +27,7 @@ public unsafe class StringTests
     public void CopySharesTheDataUntilGetBufferForksIt()
     {
         var s = Napis("abc");
-        var t = (ATL.CSimpleStringT*)Module.malloc(4);
+        var t = (ATL.CSimpleStringT*)Module.malloc((uint)sizeof(ATL.CSimpleStringT));
         Module.CopySimpleString(t, s);
         Assert.Equal(*(int*)s, *(int*)t);
         Assert.Equal(2, Naglowek(s, 12));
@@ -80,7 +80,7 @@ public unsafe class StringTests
     [InlineData(10, false)]
     public void ConversionTakesAHeapBlockOnlyBeyondTheInlineBuffer(int length, bool heap)
     {
-        var p = (ATL.CA2WEX*)Module.malloc(260);
+        var p = (ATL.CA2WEX*)Module.malloc((uint)sizeof(ATL.CA2WEX));
         *(int*)p = (int)((nint)p + 4);
         fixed (byte* text = Encoding.Default.GetBytes(new string('x', length) + "\0"))
             Module.InitConversion(p, (sbyte*)text, Module.GetConversionCodePage());
